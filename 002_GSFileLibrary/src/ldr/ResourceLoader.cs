@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+namespace ldr
+{
+	public class ResourceLoader
+	{
+		private static Hashtable resourceManagers = new Hashtable();
+		public static void load_resources(Form form)
+		{
+			Type type = form.GetType();
+			ResourceManager resourceManager = (ResourceManager)ldr.ResourceLoader.resourceManagers[type.AssemblyQualifiedName];
+			if (resourceManager == null)
+			{
+				resourceManager = new ResourceManager(type.Namespace + "." + type.Name, Assembly.GetExecutingAssembly());
+				ldr.ResourceLoader.resourceManagers.Add(type.AssemblyQualifiedName, resourceManager);
+			}
+			foreach (Control control in form.Controls)
+			{
+				ldr.ResourceLoader.ApplyResources(control.Name, control, resourceManager);
+			}
+			Type type2 = type;
+			FieldInfo field = type2.GetField("components", BindingFlags.NonPublic | BindingFlags.Instance);
+			if (field != null)
+			{
+				IContainer container = (IContainer)field.GetValue(form);
+				if (container != null)
+				{
+					foreach (object obj in container.Components)
+					{
+						Component component = (Component)obj;
+						ldr.ResourceLoader.ApplyResources(component.Site.Name, component, resourceManager);
+					}
+				}
+			}
+		}
+		private static void ApplyResources(string name, object target, ResourceManager resourceManager)
+		{
+			string @string = resourceManager.GetString(name + ".Text");
+			if (@string != null)
+			{
+				PropertyInfo property = target.GetType().GetProperty("Text", BindingFlags.Instance | BindingFlags.Public);
+				if (property != null)
+				{
+					property.SetValue(target, @string, null);
+				}
+			}
+			if (name.Equals(""))
+			{
+				return;
+			}
+			PropertyInfo[] properties = target.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
+			PropertyInfo[] array = properties;
+			for (int i = 0; i < array.Length; i++)
+			{
+				PropertyInfo propertyInfo = array[i];
+				if (!"Controls".Equals(propertyInfo.Name) && !"Location".Equals(propertyInfo.Name) && !"Bounds".Equals(propertyInfo.Name) && !"ClientSize".Equals(propertyInfo.Name) && !"Size".Equals(propertyInfo.Name))
+				{
+					try
+					{
+						object obj = resourceManager.GetObject(name + "." + propertyInfo.Name, CultureInfo.CurrentCulture);
+						if (propertyInfo.Name.StartsWith("Accessible") && obj == null)
+						{
+							PropertyInfo property2 = target.GetType().GetProperty(propertyInfo.Name.Substring(10), BindingFlags.Instance | BindingFlags.Public);
+							if (property2 != null)
+							{
+								obj = property2.GetValue(target, null);
+							}
+						}
+						if (obj != null && propertyInfo.PropertyType.IsInstanceOfType(obj))
+						{
+							propertyInfo.SetValue(target, obj, null);
+						}
+					}
+					catch
+					{
+						Console.WriteLine("[WARNING]  Error processing " + name + "." + propertyInfo.Name);
+					}
+				}
+			}
+		}
+	}
+}
