@@ -64,7 +64,7 @@ namespace GSFileLibrary
             {
 
                 string path2 = folderPath;
-                int p = folderPath.IndexOf("\\");
+                int p = folderPath.IndexOf(Path.DirectorySeparatorChar);
                 string s = path2;
 
                 while (p > 0)
@@ -81,7 +81,7 @@ namespace GSFileLibrary
                         folder = newFolder;
                     }
 
-                    p = path2.IndexOf("\\");
+                    p = path2.IndexOf(Path.DirectorySeparatorChar);
 
                     //last string
                     if (p <= 0)
@@ -415,7 +415,7 @@ namespace GSFileLibrary
 
         public GSContentFile AddContentFile(long contentChunkType, string contentFileType, string fileNameAndPath, string localFileName)
         {
-            if (fileNameAndPath.StartsWith("\\"))
+            if (fileNameAndPath.StartsWith(Path.DirectorySeparatorChar.ToString()))
                 fileNameAndPath = fileNameAndPath.Remove(0, 1);
 
             GSContentFile gsContentFile = new GSContentFile(this, contentChunkType, contentFileType, fileNameAndPath, localFileName);

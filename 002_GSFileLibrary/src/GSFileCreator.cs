@@ -43,13 +43,13 @@ namespace GSFileLibrary
             this.fileInfoChunkHeader.ChunkType = 16777216;
 
             this.fileDataChunkHeader = new GSChunkHeader();
-            this.fileDataChunkHeader.ChunkType = 17825792;
+            this.fileDataChunkHeader.ChunkType = 18874368;
 
             this.footerChunkHeader = new GSChunkHeader();
-            this.footerChunkHeader.ChunkType = 18874368;
+            this.footerChunkHeader.ChunkType = 1;
 
             this.resourceInfoChunkHeader = new GSChunkHeader();
-            this.resourceInfoChunkHeader.ChunkType = 1;
+            this.resourceInfoChunkHeader.ChunkType = 17825792;
 
             this.footNote = null;
             this.basePath = null;

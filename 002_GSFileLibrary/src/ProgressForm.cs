@@ -97,7 +97,7 @@ namespace GSFileLibrary
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ProgressForm_FormClosing);
 			this.Load += new System.EventHandler(this.ProgressForm_Load);
 			this.ResumeLayout(false);
-			ldr.a.load_resources(this);
+			ldr.ResourceLoader.load_resources(this);
 		}
 		#endregion
 

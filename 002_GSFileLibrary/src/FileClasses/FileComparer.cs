@@ -37,8 +37,7 @@ namespace GSFileLibrary.FileClasses
 
 				if( count < firstFileContent.LineData.Count && count < secondFileContent.LineData.Count )
 				{
-					// The first test ignores case, but SearchLine compares exactly, so a line that
-					// differs only in case at another position is not found there.
+					// Both this test and SearchLine ignore case.
 					if( firstFileContent.LineData[ count ].ToLower() == secondFileContent.LineData[ count ].ToLower() )
 					{
 						compareLine = new FileCompareLine( true, firstFileContent.FileName, firstFileContent.LineData[ count ], lineNumber, lineNumber );
@@ -46,8 +45,7 @@ namespace GSFileLibrary.FileClasses
 					else
 					{
 						int foundLine = secondFileContent.SearchLine( firstFileContent.LineData[ count ] );
-						// SearchLine returns 0 both for "not found" and for a match on the first
-						// line, so a match at index 0 is treated as absent here.
+						// SearchLine returns 0 when the line is not found.
 						if( foundLine == 0 )
 						{
 							// Reported as a mismatch, with the second file's line text and a found
@@ -56,8 +54,8 @@ namespace GSFileLibrary.FileClasses
 						}
 						else
 						{
-							// The line exists elsewhere in the second file; foundLine is a
-							// zero-based index while lineNumber is one-based.
+							// The line exists elsewhere in the second file; foundLine and
+							// lineNumber are both one-based.
 							compareLine = new FileCompareLine( true, firstFileContent.FileName, firstFileContent.LineData[ count ], lineNumber, foundLine );
 						}
 					}

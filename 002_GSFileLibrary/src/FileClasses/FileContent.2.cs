@@ -8,7 +8,7 @@ namespace GSFileLibrary.FileClasses
     /// <summary>
     /// The FileContent
     /// </summary>
-    public class FileContent
+    public partial class FileContent
     {
         #region  Member Variables
 

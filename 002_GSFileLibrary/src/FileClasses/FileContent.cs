@@ -1,15 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
 namespace GSFileLibrary.FileClasses
 {
 	//=====================================================================================
-	public class FileContent
+	public partial class FileContent
 	{
-		private LineData				lineData;
-
-		private string					fileName;
 		private FileInfo				fileInfo;
 
 		private TextReader				textReader;
@@ -17,23 +15,7 @@ namespace GSFileLibrary.FileClasses
 		//=========================================================================================
 		public FileContent()
 		{
-			lineData = new LineData();
-		}
-
-		//=========================================================================================
-		public FileContent( string fileName ) : this()
-		{
-			LoadFile( fileName );
-		}
-
-
-		//=========================================================================================
-		public LineData LineData
-		{
-			get
-			{
-				return( lineData );
-			}
+			lineData = new List<string>();
 		}
 
 		//=========================================================================================
@@ -51,7 +33,7 @@ namespace GSFileLibrary.FileClasses
 			// concatenates both files.
 			while( (readLine = textReader.ReadLine() ) != null ) 
 			{
-				lineData.Add( ((ILineDataAdd)lineData).LineCount, readLine );
+				lineData.Add( readLine );
 			}
 		}
 
@@ -74,30 +56,6 @@ namespace GSFileLibrary.FileClasses
 
 			currentTextWriter.Write( tempStringBuilder );
 			currentTextWriter.Close();
-		}
-
-		//=========================================================================================
-		public string FileName
-		{
-			get
-			{
-				return( fileName );
-			}
-		}
-
-		//=========================================================================================
-		public int SearchLine( string valueSearch )
-		{
-			// Returns the zero-based index of the first exact, case-sensitive match, or 0 when
-			// nothing matches, so a match on the first line cannot be told apart from a miss.
-			int				count;
-
-			for( count = 0 ; count < lineData.Count ; count++ )
-			{
-				if( lineData[ count ] == valueSearch ) return( count );
-			}
-
-			return( 0 );
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace ldr
     /// <summary>
     /// Applies embedded localized resources to an object and the components held in its fields.
     /// </summary>
-    public class ResourceLoader
+    public partial class ResourceLoader
     {
         /// <summary>
         /// All exceptions are swallowed, so a failure leaves the object partly localized without

@@ -7,7 +7,7 @@ using System.Resources;
 using System.Windows.Forms;
 namespace ldr
 {
-	public class ResourceLoader
+	public partial class ResourceLoader
 	{
 		private static Hashtable resourceManagers = new Hashtable();
 		public static void load_resources(Form form)
