@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using ComponentAce.Compression.Libs.zlib;
 
@@ -23,6 +25,18 @@ namespace GSFileLibrary
                 output.Flush();
             }
             output.Flush();
+        }
+
+        /// <summary>
+        /// Opens a file or web address with the desktop's opener: the shell on Windows, xdg-open
+        /// elsewhere, where Mono's shell execute does not hand it on.
+        /// </summary>
+        public static void OpenWithDesktop(string fileNameOrUrl)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                Process.Start(fileNameOrUrl);
+            else
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + fileNameOrUrl + "\"") { UseShellExecute = false });
         }
     }
 }

@@ -507,7 +507,7 @@ namespace GSFileLibrary
             if (!extracted) Extract();
 
             edited = true;
-            Process.Start(extractedFileName);
+            FileHelper.OpenWithDesktop(extractedFileName);
             FireDataChanged();
         }
 

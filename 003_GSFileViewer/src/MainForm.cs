@@ -1174,7 +1174,7 @@ namespace GSFileViewer
 
             try
             {
-                Process.Start("http://www.transit-community.example/index.php?page=Portal");
+                FileHelper.OpenWithDesktop("http://www.transit-community.example/index.php?page=Portal");
             }
             catch (Exception ex)
             {
@@ -1190,7 +1190,7 @@ namespace GSFileViewer
 
             try
             {
-                Process.Start("http://www.transit-community.example/wiki/index.php?page=Index");
+                FileHelper.OpenWithDesktop("http://www.transit-community.example/wiki/index.php?page=Index");
             }
             catch (Exception ex)
             {
@@ -1206,7 +1206,7 @@ namespace GSFileViewer
 
             try
             {
-                Process.Start("http://www.transit-community.example/index.php?page=DatabaseItem&id=4");
+                FileHelper.OpenWithDesktop("http://www.transit-community.example/index.php?page=DatabaseItem&id=4");
             }
             catch (Exception ex)
             {
@@ -1222,7 +1222,7 @@ namespace GSFileViewer
 
             try
             {
-                Process.Start("http://forum.paradoxplaza.com/forum/forumdisplay.php?552-Cities-in-Motion");
+                FileHelper.OpenWithDesktop("http://forum.paradoxplaza.com/forum/forumdisplay.php?552-Cities-in-Motion");
             }
             catch (Exception ex)
             {
@@ -1254,7 +1254,7 @@ namespace GSFileViewer
 
             try
             {
-                Process.Start("https://sourceforge.net/projects/gsfileviewer/develop");
+                FileHelper.OpenWithDesktop("https://sourceforge.net/projects/gsfileviewer/develop");
             }
             catch (Exception ex)
             {
