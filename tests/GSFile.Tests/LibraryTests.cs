@@ -25,6 +25,20 @@ namespace GSFile.Tests
             return file;
         }
 
+        /// <summary>
+        /// Builds an archive of one entry with GSFileCreator alone.
+        /// </summary>
+        string Create(string resourceFileName, string text)
+        {
+            string fileName = Path.Combine(archive.Folder, "created.gs");
+            using (GSFileCreator creator = new GSFileCreator(fileName))
+            {
+                creator.AddFile(archive.Local("entry.txt", text), resourceFileName, "TEXT");
+                creator.Create(null);
+            }
+            return fileName;
+        }
+
         [Fact]
         public void SavedArchiveGivesBackBytesFoldersTypesAndFootnote()
         {
@@ -98,14 +112,7 @@ namespace GSFile.Tests
         [Fact]
         public void GSFileCreatorAloneBuildsAnArchiveThatOpens()
         {
-            string fileName = Path.Combine(archive.Folder, "created.gs");
-            using (GSFileCreator creator = new GSFileCreator(fileName))
-            {
-                creator.AddFile(archive.Local("a.txt", "alpha"), "dir\\a.txt", "TEXT");
-                creator.Create(null);
-            }
-
-            GSFileLibrary.GSFile file = Open(fileName);
+            GSFileLibrary.GSFile file = Open(Create("dir\\a.txt", "alpha"));
             Assert.Equal("alpha", File.ReadAllText(file.RootFolder.SubFolderList["dir"].ContentFileList[0].Extract()));
             file.Close();
         }
@@ -122,13 +129,7 @@ namespace GSFile.Tests
         [Fact]
         public void ExtractRefusesAStoredPathThatLeavesTheFolder()
         {
-            string fileName = Path.Combine(archive.Folder, "escape.gs");
-            using (GSFileCreator creator = new GSFileCreator(fileName))
-            {
-                creator.AddFile(archive.Local("e.txt", "escape"), "../e.txt", "TEXT");
-                creator.Create(null);
-            }
-            GSFileLibrary.GSFile file = Open(fileName);
+            GSFileLibrary.GSFile file = Open(Create("../e.txt", "escape"));
 
             Assert.Throws<Exception>(() => file.Extract(Path.Combine(archive.Folder, "out")));
             Assert.False(File.Exists(Path.Combine(archive.Folder, "e.txt")));
