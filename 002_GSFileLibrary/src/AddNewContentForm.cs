@@ -255,6 +255,7 @@ namespace GSFileLibrary
                     settings.SetValue("LastImportedFile", openFileDialog.FileName);
                     textBoxFileNameAndPath.Text = Path.GetFileName(openFileDialog.FileName);
                 }
+                openFileDialog.Dispose();
             }
             catch (Exception ex)
             {
@@ -322,6 +323,7 @@ namespace GSFileLibrary
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString(), "发生意外错误", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                e.Cancel = true;
             }
             Cursor.Current = Cursors.Default;
         }

@@ -248,6 +248,7 @@ namespace GSFileLibrary
             Close();
             fileInfo = new FileInfo(fileName);
             contentFileList = new List<GSContentFile>();
+            rootFolder = new GSFolder(this, "root");
 
             gsFileDataReader = new GSFileDataReader(fileName);
 
@@ -360,10 +361,10 @@ namespace GSFileLibrary
 
             SaveWithProgress(tempFile, progressHandler);
 
-            gsFileDataReader.Dispose();
+            if (gsFileDataReader != null)
+                gsFileDataReader.Dispose();
 
-            File.Delete(FileName);
-            File.Copy(tempFile, FileName);
+            File.Copy(tempFile, FileName, true);
         }
 
         public void Save(string saveFileName)

@@ -66,12 +66,12 @@ namespace GSFileLibrary
         {
             bool isValid = true;
             // Reads value.Length characters, so the stream advances even when the check fails. If
-            // the stream ends early, indexing into the shorter result throws.
+            // the stream ends early, the missing characters count as a mismatch.
             string idString = IdString(value.Length);
 
             for (int count = 0; count < value.Length; count++)
             {
-                if (value[count] != idString[count])
+                if (count >= idString.Length || value[count] != idString[count])
                 {
                     isValid = false;
                 }

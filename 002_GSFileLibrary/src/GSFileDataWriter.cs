@@ -91,12 +91,12 @@ namespace GSFileLibrary
         public void WriteDString(string data, long stringSize)
         {
             byte[] byteData = System.Text.Encoding.Default.GetBytes(data.ToCharArray());
-            binaryWriter.Write(byteData);
+            // The encoded bytes are cut to stringSize, so the field never grows past its size.
+            binaryWriter.Write(byteData, 0, (int)Math.Min(byteData.Length, stringSize));
 
-            // Padding is counted in characters, not encoded bytes, so a multibyte code page can
-            // leave the field longer than stringSize. BinaryWriter.Write(char) writes one byte per
-            // '\0' here.
-            long diffSize = stringSize - data.Length;
+            // Padding is counted in encoded bytes, so a multibyte code page fills the field to
+            // exactly stringSize. BinaryWriter.Write(char) writes one byte per '\0' here.
+            long diffSize = stringSize - byteData.Length;
             if (diffSize > 0)
             {
                 for (long count = 1; count <= diffSize; count++)
@@ -118,9 +118,8 @@ namespace GSFileLibrary
         }
         public long CompressFile(string inputFileName, string outputFileName)
         {
-            // Path.GetDirectoryName returns null for a root or bare name, and
-            // Directory.Exists(null) is false, so CreateDirectory then throws.
-            if (!Directory.Exists(Path.GetDirectoryName(outputFileName))) Directory.CreateDirectory(Path.GetDirectoryName(outputFileName));
+            // The full path is used, so a bare name resolves to the current folder.
+            if (!Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(outputFileName)))) Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(outputFileName)));
             if (File.Exists(outputFileName)) File.Delete(outputFileName);
 
             using (FileStream tempOutputFileStream = new FileStream(outputFileName, FileMode.CreateNew, FileAccess.Write, FileShare.Read))

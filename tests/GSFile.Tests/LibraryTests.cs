@@ -52,6 +52,9 @@ namespace GSFile.Tests
             Assert.Equal("hello nested", File.ReadAllText(nested.Extract()));
             Assert.Equal("SCRP", file.RootFolder.SubFolderList["scripts"].ContentFileList[0].FileType);
             Assert.Equal("readme.txt", Assert.Single(file.RootFolder.ContentFileList).FileName);
+
+            file.Open();
+            Assert.Single(file.RootFolder.ContentFileList);
             file.Close();
         }
 
@@ -110,6 +113,23 @@ namespace GSFile.Tests
         }
 
         [Fact]
+        public void ANewArchiveSavesInPlaceWithAMultibytePathAndAnOverlongType()
+        {
+            string fileName = Path.Combine(archive.Folder, "new.gs");
+            GSFileLibrary.GSFile file = new GSFileLibrary.GSFile(fileName);
+            file.AddContentFile(0x1120000, "TEXTS", Path.Combine("数据", "说明.txt"), archive.Local("note.txt", "note"));
+
+            file.Save();
+
+            GSFileLibrary.GSFile reopened = Open(fileName);
+            GSContentFile entry = Assert.Single(reopened.RootFolder.SubFolderList["数据"].ContentFileList);
+            Assert.Equal("说明.txt", entry.FileName);
+            Assert.Equal("TEXT", entry.FileType);
+            Assert.Equal("note", File.ReadAllText(entry.Extract()));
+            reopened.Close();
+        }
+
+        [Fact]
         public void GSFileCreatorAloneBuildsAnArchiveThatOpens()
         {
             GSFileLibrary.GSFile file = Open(Create("dir\\a.txt", "alpha"));
@@ -139,8 +159,8 @@ namespace GSFile.Tests
         [Fact]
         public void FileComparerMarksEqualMovedAndMissingLines()
         {
-            string first = archive.Local("first.txt", "same\nmoved\nonly first\n");
-            string second = archive.Local("second.txt", "same\nother\nMOVED\n");
+            string first = archive.Local("first.txt", "same\nmoved\nonly first\nsame\n");
+            string second = archive.Local("second.txt", "same\nother\nMOVED\nlast\n");
 
             FileComparer comparer = new FileComparer();
             comparer.Compare(first, second);
@@ -151,6 +171,23 @@ namespace GSFile.Tests
             Assert.True(lines[1].LineFound && !lines[1].SameLineNumber);
             Assert.False(lines[2].LineFound);
             Assert.Equal("MOVED", lines[2].LineContent);
+            Assert.True(lines[3].LineFound);
+            Assert.Equal(1, lines[3].MatchingLineNumber);
+
+            FileContent content = new FileContent();
+            content.LoadFile(first);
+            content.SaveFileAs(first);
+            Assert.Equal(content.LineData, new FileContent(first).LineData);
+        }
+
+        [Fact]
+        public void ResourceLoaderLocalizesNestedControlsOfAFormInAnotherAssembly()
+        {
+            using (LocalizedForm form = new LocalizedForm())
+            {
+                ldr.ResourceLoader.load_resources(form);
+                Assert.Equal("nested text", form.labelNested.Text);
+            }
         }
 
         [Fact]
@@ -177,6 +214,22 @@ namespace GSFile.Tests
             }
             Assert.Equal(3, file.ContentFileList.Count);
             file.Close();
+        }
+    }
+
+    /// <summary>
+    /// A form of this assembly with a label inside a panel; LocalizedForm.resx gives the label's text.
+    /// </summary>
+    public class LocalizedForm : System.Windows.Forms.Form
+    {
+        public readonly System.Windows.Forms.Label labelNested = new System.Windows.Forms.Label();
+
+        public LocalizedForm()
+        {
+            labelNested.Name = "labelNested";
+            System.Windows.Forms.Panel panel = new System.Windows.Forms.Panel();
+            panel.Controls.Add(labelNested);
+            Controls.Add(panel);
         }
     }
 }

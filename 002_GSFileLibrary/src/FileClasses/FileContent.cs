@@ -26,7 +26,6 @@ namespace GSFileLibrary.FileClasses
 			fileInfo = new FileInfo( fileName );
 			this.fileName = fileName;
 
-			// The reader is never closed, so the file handle stays open after loading.
 			textReader = TextReader.Synchronized( new StreamReader( fileName, Encoding.Default ) );
 
 			// Lines are appended to whatever is already loaded; calling LoadFile twice
@@ -35,6 +34,9 @@ namespace GSFileLibrary.FileClasses
 			{
 				lineData.Add( readLine );
 			}
+
+			// Closed once read, so the file is not left open.
+			textReader.Close();
 		}
 
 		//=========================================================================================
@@ -43,9 +45,8 @@ namespace GSFileLibrary.FileClasses
 			TextWriter				currentTextWriter;
 			StringBuilder			tempStringBuilder = new StringBuilder();
 		
-			// StreamWriter here writes UTF-8, whereas LoadFile reads with the system default code
-			// page, so a round trip can change non-ASCII text.
-			currentTextWriter = TextWriter.Synchronized( new StreamWriter( fileName ) );
+			// Written with the system default code page that LoadFile reads with.
+			currentTextWriter = TextWriter.Synchronized( new StreamWriter( fileName, false, Encoding.Default ) );
 		
 			// Every line, the last included, is followed by a newline.
 			for( int count = 0 ; count < lineData.Count ; count++ )

@@ -39,6 +39,7 @@ namespace ldr
                     IDictionaryEnumerator ise = rr.GetEnumerator();
                     Hashtable ht = new Hashtable();
                     while (ise.MoveNext()) ht.Add(ise.Key, ise.Value);
+                    rr.Close();
                     // An empty resource set means nothing to apply.
                     if (ht.Count == 0) return;
 

@@ -16,12 +16,16 @@ namespace ldr
 			ResourceManager resourceManager = (ResourceManager)ldr.ResourceLoader.resourceManagers[type.AssemblyQualifiedName];
 			if (resourceManager == null)
 			{
-				resourceManager = new ResourceManager(type.Namespace + "." + type.Name, Assembly.GetExecutingAssembly());
+				resourceManager = new ResourceManager(type.Namespace + "." + type.Name, type.Assembly);
 				ldr.ResourceLoader.resourceManagers.Add(type.AssemblyQualifiedName, resourceManager);
 			}
-			foreach (Control control in form.Controls)
+			// Controls inside panels and group boxes are appended as they are reached.
+			ArrayList controls = new ArrayList(form.Controls);
+			for (int i = 0; i < controls.Count; i++)
 			{
+				Control control = (Control)controls[i];
 				ldr.ResourceLoader.ApplyResources(control.Name, control, resourceManager);
+				controls.AddRange(control.Controls);
 			}
 			Type type2 = type;
 			FieldInfo field = type2.GetField("components", BindingFlags.NonPublic | BindingFlags.Instance);
