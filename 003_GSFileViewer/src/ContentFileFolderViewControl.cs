@@ -480,7 +480,7 @@ namespace GSFileViewer
                 {
                     // Only file-system drops are accepted. The node under the pointer is
                     // remembered so that later drag events can reset its highlight.
-                    currentDragNode = this.treeViewFolderView.GetNodeAt(e.X, e.Y);
+                    currentDragNode = this.treeViewFolderView.GetNodeAt(this.treeViewFolderView.PointToClient(new Point(e.X, e.Y)));
                     if (currentDragNode == null)
                     {
                         e.Effect = DragDropEffects.None;

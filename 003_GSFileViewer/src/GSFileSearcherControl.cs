@@ -294,15 +294,15 @@ namespace GSFileViewer
 
         public void SaveSettings()
         {
-            // The full item count is written, but the loop stops once num reaches 20. With 25
-            // items the count is "25" and only SearchEntry_1 to SearchEntry_19 are written.
-            this.settings.SetValue("SearchEntryCount", this.comboBoxSearchValue.Items.Count.ToString());
+            // At most 20 entries are kept. With 25 items the count is "20" and SearchEntry_1 to
+            // SearchEntry_20 are written.
+            this.settings.SetValue("SearchEntryCount", Math.Min(this.comboBoxSearchValue.Items.Count, 20).ToString());
             int num = 1;
             foreach (string str in this.comboBoxSearchValue.Items)
             {
                 this.settings.SetValue("SearchEntry_" + num.ToString(), str);
                 num++;
-                if (num == 20)
+                if (num > 20)
                 {
                     break;
                 }

@@ -61,6 +61,7 @@ namespace GSFileViewer
                 ViewFileInformationForm viewFileInformationForm = new ViewFileInformationForm(selectedFile);
 
                 viewFileInformationForm.ShowDialog();
+                viewFileInformationForm.Dispose();
             }
         }
 
@@ -675,6 +676,7 @@ namespace GSFileViewer
                     RenameContentFileForm renameCountentFileForm = new RenameContentFileForm(selectedContentFile);
 
                     renameCountentFileForm.ShowDialog();
+                    renameCountentFileForm.Dispose();
                 }
             }
             else
@@ -702,6 +704,7 @@ namespace GSFileViewer
                     // leaves the view as it was.
                     this.contentFileFolderViewControl.LoadGSFileTree(this.fileProject);
                 }
+                addNewContentForm.Dispose();
             }
         }
 
@@ -747,8 +750,10 @@ namespace GSFileViewer
                 this.settings.SetValue("MainFormHeight", this.Height.ToString());
             }
 
-            // The state is always stored; on the next start it is applied before the bounds.
-            this.settings.SetValue("MainFormWindowState", this.WindowState.ToString());
+            // The state is stored unless minimized, so the next start never opens minimized; it
+            // is applied before the bounds.
+            if (this.WindowState != FormWindowState.Minimized)
+                this.settings.SetValue("MainFormWindowState", this.WindowState.ToString());
 
             // Settings are saved before the project is closed, so layout and paths are kept even
             // if Close throws.

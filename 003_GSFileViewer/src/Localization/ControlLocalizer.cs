@@ -30,6 +30,7 @@ namespace Localization {
 					IDictionaryEnumerator e = rs.GetEnumerator();
 					Hashtable ht = new Hashtable();
 					while (e.MoveNext()) ht.Add(e.Key, e.Value);
+					rs.Close();
 
 					if (ht.Count == 0) return;
 
