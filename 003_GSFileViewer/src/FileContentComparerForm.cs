@@ -84,11 +84,13 @@ namespace GSFileViewer
 
         private void SelectFile(TextBox textBox)
         {
-            OpenFileDialog openFileDialog = new OpenFileDialog();
-            openFileDialog.CheckFileExists = true;
-            openFileDialog.Filter = "所有文件|*.*";
-            if (openFileDialog.ShowDialog() == DialogResult.OK)
-                textBox.Text = openFileDialog.FileName;
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                openFileDialog.CheckFileExists = true;
+                openFileDialog.Filter = "所有文件|*.*";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
+                    textBox.Text = openFileDialog.FileName;
+            }
         }
 
         private void buttonSelectFirstFile_Click(object sender, EventArgs e)
