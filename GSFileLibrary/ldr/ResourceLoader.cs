@@ -27,16 +27,14 @@ namespace ldr
 				ldr.ResourceLoader.ApplyResources(control.Name, control, resourceManager);
 				controls.AddRange(control.Controls);
 			}
-			Type type2 = type;
-			FieldInfo field = type2.GetField("components", BindingFlags.NonPublic | BindingFlags.Instance);
+			FieldInfo field = type.GetField("components", BindingFlags.NonPublic | BindingFlags.Instance);
 			if (field != null)
 			{
 				IContainer container = (IContainer)field.GetValue(form);
 				if (container != null)
 				{
-					foreach (object obj in container.Components)
+					foreach (Component component in container.Components)
 					{
-						Component component = (Component)obj;
 						ldr.ResourceLoader.ApplyResources(component.Site.Name, component, resourceManager);
 					}
 				}
@@ -44,13 +42,13 @@ namespace ldr
 		}
 		private static void ApplyResources(string name, object target, ResourceManager resourceManager)
 		{
-			string @string = resourceManager.GetString(name + ".Text");
-			if (@string != null)
+			string text = resourceManager.GetString(name + ".Text");
+			if (text != null)
 			{
 				PropertyInfo property = target.GetType().GetProperty("Text", BindingFlags.Instance | BindingFlags.Public);
 				if (property != null)
 				{
-					property.SetValue(target, @string, null);
+					property.SetValue(target, text, null);
 				}
 			}
 			if (name.Equals(""))
@@ -58,10 +56,9 @@ namespace ldr
 				return;
 			}
 			PropertyInfo[] properties = target.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
-			PropertyInfo[] array = properties;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < properties.Length; i++)
 			{
-				PropertyInfo propertyInfo = array[i];
+				PropertyInfo propertyInfo = properties[i];
 				if (!"Controls".Equals(propertyInfo.Name) && !"Location".Equals(propertyInfo.Name) && !"Bounds".Equals(propertyInfo.Name) && !"ClientSize".Equals(propertyInfo.Name) && !"Size".Equals(propertyInfo.Name))
 				{
 					try

@@ -88,7 +88,7 @@ namespace Localization {
 								if (name == null || name == "") {
 									PropertyInfo[] props = com_cls.GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 									for (int c = 0; c < props.Length; c++) {
-										getter = props[c].GetGetMethod(!false);
+										getter = props[c].GetGetMethod(true);
 										if (getter != null && getter.ReturnType == value.GetType() && getter.GetParameters().Length == 0) {
 											object ox = getter.Invoke(com_obj, null);
 											if (ox == value) {
