@@ -312,7 +312,7 @@ namespace GSFileLibrary
                     }
                     if (!e.Cancel)
                     {
-                        gsFile.AddContentFile((long)Convert.ToInt32(comboBoxChunkType.Text), comboBoxFileType.Text, textBoxFileNameAndPath.Text, textBoxLocalFile.Text);
+                        gsFile.AddContentFile(Convert.ToInt32(comboBoxChunkType.Text), comboBoxFileType.Text, textBoxFileNameAndPath.Text, textBoxLocalFile.Text);
                     }
                     else
                     {

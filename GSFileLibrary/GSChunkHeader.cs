@@ -52,7 +52,7 @@ namespace GSFileLibrary
 			}
 			set 
 			{ 
-				chunkType = (long) value; 
+				chunkType = value; 
 			}
 		}
 		public long ChunkSize
@@ -63,7 +63,7 @@ namespace GSFileLibrary
 			}
 			set 
 			{ 
-				chunkSize	= (long) value; 
+				chunkSize	= value; 
 			}
 		}
 

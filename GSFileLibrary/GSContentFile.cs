@@ -618,7 +618,6 @@ namespace GSFileLibrary
             {
                 gsFileDataReader.Position = libraryPointer;
                 var tmpFileName = gsFileDataReader.WriteToTemporaryFile(gsContentSize);
-                var fileName2 = fileName;
 
                 var fileInfo = new FileInfo(tmpFileName);
                 if (fileInfo.Length != gsContentSize)
@@ -626,15 +625,15 @@ namespace GSFileLibrary
                     throw new Exception(string.Format("提取文件类型 {0} 不符合文件头显示的数据大小 {1}.", fileInfo.Length, gsContentSize));
                 }
 
-                if (File.Exists(fileName2)) File.Delete(fileName2);
+                if (File.Exists(fileName)) File.Delete(fileName);
 
-                using (var outStream = new FileStream(fileName2, FileMode.Create))
+                using (var outStream = new FileStream(fileName, FileMode.Create))
                 using (var tmpFileStream = new FileStream(tmpFileName, FileMode.Open))
                 using (var zOutputStream = new ZOutputStream(outStream))
                     FileHelper.CopyStream(tmpFileStream, zOutputStream);
 
                 extracted = true;
-                extractedFileName = fileName2;
+                extractedFileName = fileName;
             }
 
             edited = false;

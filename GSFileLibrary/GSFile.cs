@@ -63,37 +63,37 @@ namespace GSFileLibrary
             if (!string.IsNullOrEmpty(folderPath))
             {
 
-                string path2 = folderPath;
-                int p = folderPath.IndexOf(Path.DirectorySeparatorChar);
-                string s = path2;
+                string remainingPath = folderPath;
+                int separatorIndex = folderPath.IndexOf(Path.DirectorySeparatorChar);
+                string folderName = remainingPath;
 
-                while (p > 0)
+                while (separatorIndex > 0)
                 {
-                    s = path2.Substring(0, p);
-                    path2 = path2.Substring(p + 1);
+                    folderName = remainingPath.Substring(0, separatorIndex);
+                    remainingPath = remainingPath.Substring(separatorIndex + 1);
 
-                    if (folder.SubFolderList.ContainsKey(s))
-                        folder = folder.SubFolderList[s];
+                    if (folder.SubFolderList.ContainsKey(folderName))
+                        folder = folder.SubFolderList[folderName];
                     else
                     {
-                        GSFolder newFolder = new GSFolder(this, s);
-                        folder.SubFolderList.Add(s, newFolder);
+                        GSFolder newFolder = new GSFolder(this, folderName);
+                        folder.SubFolderList.Add(folderName, newFolder);
                         folder = newFolder;
                     }
 
-                    p = path2.IndexOf(Path.DirectorySeparatorChar);
+                    separatorIndex = remainingPath.IndexOf(Path.DirectorySeparatorChar);
 
                     //last string
-                    if (p <= 0)
-                        s = path2;
+                    if (separatorIndex <= 0)
+                        folderName = remainingPath;
                 }
 
-                if (folder.SubFolderList.ContainsKey(s))
-                    folder = folder.SubFolderList[s];
+                if (folder.SubFolderList.ContainsKey(folderName))
+                    folder = folder.SubFolderList[folderName];
                 else
                 {
-                    GSFolder newFolder = new GSFolder(this, s);
-                    folder.SubFolderList.Add(s, newFolder);
+                    GSFolder newFolder = new GSFolder(this, folderName);
+                    folder.SubFolderList.Add(folderName, newFolder);
                     folder = newFolder;
                 }
             }
@@ -351,7 +351,7 @@ namespace GSFileLibrary
 
         public void Save()
         {
-            SaveWithProgress((ProgressHandlerInf) null);
+            SaveWithProgress(null);
         }
         public void SaveWithProgress(ProgressHandlerInf progressHandler)
         {

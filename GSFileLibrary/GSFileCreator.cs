@@ -152,7 +152,7 @@ namespace GSFileLibrary
         /// </summary>
         void Prepare()
         {
-            long currentPointer = this.GetMainHaiderSize();
+            long currentPointer = this.GetMainHeaderSize();
 
             foreach (GSPackingFile gsPackingFile in packingFileList)
             {
@@ -173,15 +173,15 @@ namespace GSFileLibrary
 
             // Library pointers are stored 16 less than the absolute offset, e.g. data starting at
             // 500 gives a first pointer of 484.
-            long datapointer = currentPointer - 16;
+            long dataPointer = currentPointer - 16;
             long totalDataLength = 0;
 
             foreach (GSPackingFile gsPackingFile in packingFileList)
             {
-                Trace.WriteLine(string.Format("打包文件 {0} 库指针 {1}", gsPackingFile.ResourceFileName, datapointer));
+                Trace.WriteLine(string.Format("打包文件 {0} 库指针 {1}", gsPackingFile.ResourceFileName, dataPointer));
 
-                gsPackingFile.LibraryPointer = datapointer;
-                datapointer += gsPackingFile.CompressedFileSize;
+                gsPackingFile.LibraryPointer = dataPointer;
+                dataPointer += gsPackingFile.CompressedFileSize;
                 fileSize += gsPackingFile.CompressedFileSize;
                 totalDataLength += gsPackingFile.CompressedFileSize;
             }
@@ -214,7 +214,7 @@ namespace GSFileLibrary
         /// Size of the fixed header before the entry headers; must mirror exactly what Create
         /// writes before the entry header loop.
         /// </summary>
-        long GetMainHaiderSize()
+        long GetMainHeaderSize()
         {
             long result = 0;
 

@@ -10,7 +10,7 @@ namespace GSFileLibrary
         /// Sets the count for the following SubProgress calls, which count up from 1.
         /// </summary>
         void SubInit(long maxSubProgress, string message);        
-        void MainProgress(int mainProgresse, string message);
+        void MainProgress(int mainProgress, string message);
         void SubProgress(int subProgress, string message);
     }
 }

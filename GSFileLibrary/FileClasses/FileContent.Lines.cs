@@ -84,9 +84,9 @@ namespace GSFileLibrary.FileClasses
 
             for (var i = 0; i < LineData.Count; i++)
             {
-                var s = LineData[i];
+                var line = LineData[i];
 
-                if (s.ToLower() != lineLow) continue;
+                if (line.ToLower() != lineLow) continue;
 
                 // Returns a 1-based line number for the first match, and 0 when no line matches or
                 // the list is empty.
