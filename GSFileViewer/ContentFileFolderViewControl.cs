@@ -539,7 +539,7 @@ namespace GSFileViewer
                                     {
                                         refresh = true;
                                         string filename = Path.GetFileName(data);
-                                        GSContentFile contentFile = currentFile.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
+                                        currentFile.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
                                     }
                                 }
                                 else
@@ -555,7 +555,7 @@ namespace GSFileViewer
                                         {
                                             refresh = true;
                                             string filename = Path.GetFileName(data);
-                                            GSContentFile contentFile = currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
+                                            currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
                                         }
                                     }
                                 }
@@ -564,7 +564,7 @@ namespace GSFileViewer
                             {
                                 refresh = true;
                                 string filename = Path.GetFileName(data);
-                                GSContentFile contentFile = currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
+                                currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, data);
                             }
                         }
                         else
@@ -595,7 +595,7 @@ namespace GSFileViewer
                                                 // removes every occurrence of the folder path, not
                                                 // only the prefix.
                                                 string filename = subfile.Replace(folderName, "");
-                                                GSContentFile contentFile = currentFile.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
+                                                currentFile.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
                                             }
                                         }
                                     }
@@ -610,7 +610,7 @@ namespace GSFileViewer
                                                 {
                                                     refresh = true;
                                                     string filename = subfile.Replace(folderName, "");
-                                                    GSContentFile contentFile = currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
+                                                    currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
                                                 }
                                             }
                                         }
@@ -622,7 +622,7 @@ namespace GSFileViewer
                                     {
                                         refresh = true;
                                         string filename = subfile.Replace(folderName, "");
-                                        GSContentFile contentFile = currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
+                                        currentFolder.File.AddContentFile(0x1120000L, fileProject.GetTypeForFile(filename), filename, subfile);
                                     }
                                 }
                                 

@@ -53,13 +53,13 @@ namespace GSFileViewer
             this.listViewSearchResults.EndUpdate();
         }
 
-        private void AddSearchFolderResult(GSFolder foldder)
+        private void AddSearchFolderResult(GSFolder folder)
         {
             this.listViewSearchResults.BeginUpdate();
-            ListViewItem item = new ListViewItem(foldder.FolderName);
+            ListViewItem item = new ListViewItem(folder.FolderName);
             // Image 8 is the one keyed "Blank.ico" in InitializeComponent.
             item.ImageIndex = 8;
-            item.Tag = foldder;
+            item.Tag = folder;
             // Empty preview cell so folder rows have the same sub-item count as content-file rows.
             item.SubItems.Add("");
             this.listViewSearchResults.Items.Add(item);
@@ -88,7 +88,7 @@ namespace GSFileViewer
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                if ((e.KeyChar == '\r') || (e.KeyChar == '\r'))
+                if (e.KeyChar == '\r')
                 {
                     // Neither argument is read, so null is passed.
                     this.buttonSearch_Click(null, null);
@@ -106,7 +106,7 @@ namespace GSFileViewer
             Cursor.Current = Cursors.WaitCursor;
             try
             {
-                if ((e.KeyCode == Keys.Return) || (e.KeyCode == Keys.Return))
+                if (e.KeyCode == Keys.Return)
                 {
                     this.buttonSearch_Click(null, null);
                 }
@@ -130,7 +130,7 @@ namespace GSFileViewer
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(GSFileSearcherControl));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(GSFileSearcherControl));
             this.buttonSearch = new Button();
             this.labelSearch = new Label();
             this.listViewSearchResults = new ListView();
@@ -142,9 +142,9 @@ namespace GSFileViewer
             this.buttonSearch.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.buttonSearch.Enabled = false;
             this.buttonSearch.Image = Properties.Resources.Search__binoculars_;
-            this.buttonSearch.Location = new Point(0x259, -1);
+            this.buttonSearch.Location = new Point(601, -1);
             this.buttonSearch.Name = "buttonSearch";
-            this.buttonSearch.Size = new Size(0x1a, 22);
+            this.buttonSearch.Size = new Size(26, 22);
             this.buttonSearch.TabIndex = 1;
             this.buttonSearch.UseVisualStyleBackColor = true;
             this.buttonSearch.Click += new EventHandler(this.buttonSearch_Click);
@@ -158,10 +158,10 @@ namespace GSFileViewer
             this.listViewSearchResults.Columns.AddRange(new ColumnHeader[] { this.columnHeaderName, this.columnHeaderPreview });
             this.listViewSearchResults.FullRowSelect = true;
             this.listViewSearchResults.HideSelection = false;
-            this.listViewSearchResults.Location = new Point(0, 0x1b);
+            this.listViewSearchResults.Location = new Point(0, 27);
             this.listViewSearchResults.MultiSelect = false;
             this.listViewSearchResults.Name = "listViewSearchResults";
-            this.listViewSearchResults.Size = new Size(0x273, 0xf5);
+            this.listViewSearchResults.Size = new Size(627, 245);
             this.listViewSearchResults.SmallImageList = this.imageList;
             this.listViewSearchResults.TabIndex = 2;
             this.listViewSearchResults.UseCompatibleStateImageBehavior = false;
@@ -169,7 +169,7 @@ namespace GSFileViewer
             this.listViewSearchResults.SelectedIndexChanged += new EventHandler(this.listViewSearchResults_SelectedIndexChanged);
             this.columnHeaderName.Text = "Name";
             this.columnHeaderPreview.Text = "Preview";
-            this.imageList.ImageStream = (ImageListStreamer)manager.GetObject("imageList.ImageStream");
+            this.imageList.ImageStream = (ImageListStreamer)resources.GetObject("imageList.ImageStream");
             this.imageList.TransparentColor = Color.Transparent;
             this.imageList.Images.SetKeyName(0, "Binary data.ico");
             this.imageList.Images.SetKeyName(1, "Undo.ico");
@@ -185,9 +185,9 @@ namespace GSFileViewer
             this.comboBoxSearchValue.AutoCompleteMode = AutoCompleteMode.SuggestAppend;
             this.comboBoxSearchValue.AutoCompleteSource = AutoCompleteSource.ListItems;
             this.comboBoxSearchValue.FormattingEnabled = true;
-            this.comboBoxSearchValue.Location = new Point(0x49, 0);
+            this.comboBoxSearchValue.Location = new Point(73, 0);
             this.comboBoxSearchValue.Name = "comboBoxSearchValue";
-            this.comboBoxSearchValue.Size = new Size(0x20a, 0x15);
+            this.comboBoxSearchValue.Size = new Size(522, 21);
             this.comboBoxSearchValue.TabIndex = 0;
             this.comboBoxSearchValue.KeyPress += new KeyPressEventHandler(this.comboBoxSearchValue_KeyPress);
             this.comboBoxSearchValue.KeyUp += new KeyEventHandler(this.comboBoxSearchValue_KeyUp);
@@ -198,7 +198,7 @@ namespace GSFileViewer
             base.Controls.Add(this.buttonSearch);
             base.Controls.Add(this.labelSearch);
             base.Name = "GSFileSearcherControl";
-            base.Size = new Size(0x273, 0x110);
+            base.Size = new Size(627, 272);
             base.ResumeLayout(false);
             base.PerformLayout();
             Localization.ControlLocalizer.load_resources(this);
@@ -213,20 +213,20 @@ namespace GSFileViewer
                 // clears the list.
                 if (this.listViewSearchResults.SelectedItems.Count > 0)
                 {
-                    GSFolder tag = this.listViewSearchResults.SelectedItems[0].Tag as GSFolder;
-                    GSContentFile file = this.listViewSearchResults.SelectedItems[0].Tag as GSContentFile;
+                    GSFolder folder = this.listViewSearchResults.SelectedItems[0].Tag as GSFolder;
+                    GSContentFile contentFile = this.listViewSearchResults.SelectedItems[0].Tag as GSContentFile;
                     // The list only ever holds GSFolder or GSContentFile tags, so anything not a
                     // folder is reported as a content file.
-                    if (tag == null)
+                    if (folder == null)
                     {
                         if (this.SearchContentFileSelected != null)
                         {
-                            this.SearchContentFileSelected(this, new GSSelectedContentFileChangedEventArgs(file));
+                            this.SearchContentFileSelected(this, new GSSelectedContentFileChangedEventArgs(contentFile));
                         }
                     }
                     else if (this.SearchFolderElementSelected != null)
                     {
-                        this.SearchFolderElementSelected(this, new GSSelectedFolderChangedEventArgs(tag));
+                        this.SearchFolderElementSelected(this, new GSSelectedFolderChangedEventArgs(folder));
                     }
                 }
             }
@@ -297,12 +297,12 @@ namespace GSFileViewer
             // At most 20 entries are kept. With 25 items the count is "20" and SearchEntry_1 to
             // SearchEntry_20 are written.
             this.settings.SetValue("SearchEntryCount", Math.Min(this.comboBoxSearchValue.Items.Count, 20).ToString());
-            int num = 1;
-            foreach (string str in this.comboBoxSearchValue.Items)
+            int number = 1;
+            foreach (string searchEntry in this.comboBoxSearchValue.Items)
             {
-                this.settings.SetValue("SearchEntry_" + num.ToString(), str);
-                num++;
-                if (num > 20)
+                this.settings.SetValue("SearchEntry_" + number.ToString(), searchEntry);
+                number++;
+                if (number > 20)
                 {
                     break;
                 }
@@ -360,8 +360,8 @@ namespace GSFileViewer
                 this.settings = value;
                 if (this.settings.SettingsData.ContainsKey("SearchEntryCount"))
                 {
-                    int num = Convert.ToInt32(this.settings.SettingsData["SearchEntryCount"]);
-                    for (int i = 1; i <= num; i++)
+                    int entryCount = Convert.ToInt32(this.settings.SettingsData["SearchEntryCount"]);
+                    for (int i = 1; i <= entryCount; i++)
                     {
                         string key = "SearchEntry_" + i.ToString();
                         if (this.settings.SettingsData.ContainsKey(key))

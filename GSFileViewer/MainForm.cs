@@ -673,10 +673,10 @@ namespace GSFileViewer
                 if (selectedContentFile != null)
                 {
                     // 重命名选择的内容文件。
-                    RenameContentFileForm renameCountentFileForm = new RenameContentFileForm(selectedContentFile);
+                    RenameContentFileForm renameContentFileForm = new RenameContentFileForm(selectedContentFile);
 
-                    renameCountentFileForm.ShowDialog();
-                    renameCountentFileForm.Dispose();
+                    renameContentFileForm.ShowDialog();
+                    renameContentFileForm.Dispose();
                 }
             }
             else

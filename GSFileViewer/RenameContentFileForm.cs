@@ -39,7 +39,7 @@ namespace GSFileViewer
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(RenameContentFileForm));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(RenameContentFileForm));
             this.buttonOk = new Button();
             this.buttonCancel = new Button();
             this.labelOrigName = new Label();
@@ -51,54 +51,54 @@ namespace GSFileViewer
             base.SuspendLayout();
             this.buttonOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonOk.DialogResult = DialogResult.OK;
-            this.buttonOk.Location = new Point(0x106, 0x5f);
+            this.buttonOk.Location = new Point(262, 95);
             this.buttonOk.Name = "buttonOk";
-            this.buttonOk.Size = new Size(0x4b, 0x17);
+            this.buttonOk.Size = new Size(75, 23);
             this.buttonOk.TabIndex = 1;
             this.buttonOk.Text = "OK";
             this.buttonOk.UseVisualStyleBackColor = true;
             this.buttonCancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             this.buttonCancel.DialogResult = DialogResult.Cancel;
-            this.buttonCancel.Location = new Point(0x157, 0x5f);
+            this.buttonCancel.Location = new Point(343, 95);
             this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new Size(0x4b, 0x17);
+            this.buttonCancel.Size = new Size(75, 23);
             this.buttonCancel.TabIndex = 2;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.labelOrigName.AutoSize = true;
             this.labelOrigName.Location = new Point(12, 15);
             this.labelOrigName.Name = "labelOrigName";
-            this.labelOrigName.Size = new Size(0x47, 13);
+            this.labelOrigName.Size = new Size(71, 13);
             this.labelOrigName.TabIndex = 2;
             this.labelOrigName.Text = "Original name";
             this.textBoxOrigName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.textBoxOrigName.Location = new Point(90, 12);
             this.textBoxOrigName.Name = "textBoxOrigName";
             this.textBoxOrigName.ReadOnly = true;
-            this.textBoxOrigName.Size = new Size(0x148, 20);
+            this.textBoxOrigName.Size = new Size(328, 20);
             this.textBoxOrigName.TabIndex = 3;
             this.textBoxOrigName.TabStop = false;
             this.textBoxNewName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-            this.textBoxNewName.Location = new Point(90, 0x26);
+            this.textBoxNewName.Location = new Point(90, 38);
             this.textBoxNewName.Name = "textBoxNewName";
-            this.textBoxNewName.Size = new Size(0x148, 20);
+            this.textBoxNewName.Size = new Size(328, 20);
             this.textBoxNewName.TabIndex = 4;
             this.labelNewName.AutoSize = true;
-            this.labelNewName.Location = new Point(12, 0x29);
+            this.labelNewName.Location = new Point(12, 41);
             this.labelNewName.Name = "labelNewName";
-            this.labelNewName.Size = new Size(0x3a, 13);
+            this.labelNewName.Size = new Size(58, 13);
             this.labelNewName.TabIndex = 0;
             this.labelNewName.Text = "New name";
             this.comboBoxFileType.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.comboBoxFileType.FormattingEnabled = true;
-            this.comboBoxFileType.Location = new Point(90, 0x40);
+            this.comboBoxFileType.Location = new Point(90, 64);
             this.comboBoxFileType.Name = "comboBoxFileType";
-            this.comboBoxFileType.Size = new Size(0x148, 0x15);
+            this.comboBoxFileType.Size = new Size(328, 21);
             this.comboBoxFileType.TabIndex = 7;
             this.labelFileType.AutoSize = true;
-            this.labelFileType.Location = new Point(12, 0x43);
+            this.labelFileType.Location = new Point(12, 67);
             this.labelFileType.Name = "labelFileType";
-            this.labelFileType.Size = new Size(0x2e, 13);
+            this.labelFileType.Size = new Size(46, 13);
             this.labelFileType.TabIndex = 8;
             this.labelFileType.Text = "File type";
             base.AcceptButton = this.buttonOk;
@@ -115,7 +115,7 @@ namespace GSFileViewer
             base.Controls.Add(this.buttonCancel);
             base.Controls.Add(this.buttonOk);
             base.FormBorderStyle = FormBorderStyle.FixedSingle;
-            base.Icon = (Icon)manager.GetObject("$this.Icon");
+            base.Icon = (Icon)resources.GetObject("$this.Icon");
             base.MaximizeBox = false;
             base.MinimizeBox = false;
             base.Name = "RenameContentFileForm";
@@ -129,9 +129,9 @@ namespace GSFileViewer
 
         private void LoadData()
         {
-            foreach (string str in this.gsConfiguration.ContentFileTypeList)
+            foreach (string fileType in this.gsConfiguration.ContentFileTypeList)
             {
-                this.comboBoxFileType.Items.Add(str);
+                this.comboBoxFileType.Items.Add(fileType);
             }
             // The configured type list must hold at least one entry, because setting index 0 on an
             // empty ComboBox throws.
