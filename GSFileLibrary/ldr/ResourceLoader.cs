@@ -63,18 +63,18 @@ namespace ldr
 				{
 					try
 					{
-						object obj = resourceManager.GetObject(name + "." + propertyInfo.Name, CultureInfo.CurrentCulture);
-						if (propertyInfo.Name.StartsWith("Accessible") && obj == null)
+						object value = resourceManager.GetObject(name + "." + propertyInfo.Name, CultureInfo.CurrentCulture);
+						if (propertyInfo.Name.StartsWith("Accessible") && value == null)
 						{
-							PropertyInfo property2 = target.GetType().GetProperty(propertyInfo.Name.Substring(10), BindingFlags.Instance | BindingFlags.Public);
-							if (property2 != null)
+							PropertyInfo unprefixedProperty = target.GetType().GetProperty(propertyInfo.Name.Substring(10), BindingFlags.Instance | BindingFlags.Public);
+							if (unprefixedProperty != null)
 							{
-								obj = property2.GetValue(target, null);
+								value = unprefixedProperty.GetValue(target, null);
 							}
 						}
-						if (obj != null && propertyInfo.PropertyType.IsInstanceOfType(obj))
+						if (value != null && propertyInfo.PropertyType.IsInstanceOfType(value))
 						{
-							propertyInfo.SetValue(target, obj, null);
+							propertyInfo.SetValue(target, value, null);
 						}
 					}
 					catch
